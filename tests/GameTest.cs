@@ -70,12 +70,14 @@ public abstract class GameTest
 	}
 
 	/// <summary>Opens the single team select from the lobby, picks the south team and plays.</summary>
-	protected static void PlaySingle(int quaterTime)
+	protected static void PlaySingle(int quaterTime, int quaters = 1)
 	{
 		GameObject.Find("Lobby").SetActive(false);
 		UI_TeamSelect select = Get<UI_TeamSelect>("SingleTeamSelect");
 		select.gameObject.SetActive(true);
 		select.ButtonDelegate_SelectA();
+		for (int i = 1; i < quaters; ++i)
+			select.ButtonDelegate_Quater();
 		Manager.quaterTime = quaterTime;
 		select.ButtonDelegate_Play();
 	}
