@@ -102,7 +102,7 @@ public static class Scene
 		inGame.arrowToPlayer.AddComponent<UISprite>();
 		foreach (TweenPosition tween in new[] { inGame.sprite_Fantastic, inGame.sprite_Awesome })
 		{
-			tween.from = new Vector3(-600, 0, 0);
+			tween.from = tween.transform.localPosition = new Vector3(-600, 0, 0);
 			tween.duration = 0.3f;
 		}
 		foreach (Team team in new[] { south, north })
