@@ -69,12 +69,19 @@ public abstract class GameTest
 		return JsonUtility.FromJson<GameData>(JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file))["gameData"]);
 	}
 
+	/// <summary>Opens a team select from the lobby, as the lobby's buttons do.</summary>
+	protected static UI_TeamSelect OpenFromLobby(string name)
+	{
+		GameObject.Find("Lobby").SetActive(false);
+		UI_TeamSelect select = Get<UI_TeamSelect>(name);
+		select.gameObject.SetActive(true);
+		return select;
+	}
+
 	/// <summary>Opens the single team select from the lobby, picks the south team and plays.</summary>
 	protected static void PlaySingle(int quaterTime, int quaters = 1)
 	{
-		GameObject.Find("Lobby").SetActive(false);
-		UI_TeamSelect select = Get<UI_TeamSelect>("SingleTeamSelect");
-		select.gameObject.SetActive(true);
+		UI_TeamSelect select = OpenFromLobby("SingleTeamSelect");
 		select.ButtonDelegate_SelectA();
 		for (int i = 1; i < quaters; ++i)
 			select.ButtonDelegate_Quater();

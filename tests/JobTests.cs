@@ -13,9 +13,7 @@ public class JobTests : GameTest
 	public void Job01_SingleMatchSetUp()
 	{
 		InPlayManager.quaterCount = 3;
-		GameObject.Find("Lobby").SetActive(false);
-		UI_TeamSelect select = Get<UI_TeamSelect>("SingleTeamSelect");
-		select.gameObject.SetActive(true);
+		UI_TeamSelect select = OpenFromLobby("SingleTeamSelect");
 		Assert.Equal("1", select.label_Quater.text);
 		Assert.Equal("Easy", select.label_Difficulty.text);
 		select.ButtonDelegate_Quater();
@@ -38,9 +36,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job02_CareerTeamPickOpensLeagueSelectThatStartsTheRound()
 	{
-		GameObject.Find("Lobby").SetActive(false);
-		UI_TeamSelect select = Get<UI_TeamSelect>("CareerTeamSelect");
-		select.gameObject.SetActive(true);
+		UI_TeamSelect select = OpenFromLobby("CareerTeamSelect");
 		select.ButtonDelegate_Play();
 		Assert.False(Shown("LeagueSelect"));
 		select.ButtonDelegate_SelectB();
@@ -59,9 +55,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job03_BackToTheLobby()
 	{
-		GameObject.Find("Lobby").SetActive(false);
-		Get<UI_TeamSelect>("SingleTeamSelect").gameObject.SetActive(true);
-		Get<UI_TeamSelect>("SingleTeamSelect").ButtonDelegate_Back();
+		OpenFromLobby("SingleTeamSelect").ButtonDelegate_Back();
 		Assert.True(Shown("Lobby"));
 		Assert.False(Shown("SingleTeamSelect"));
 	}
@@ -69,9 +63,7 @@ public class JobTests : GameTest
 	[Fact]
 	public void Job04_TutorialChangesSidesAndQuitsBack()
 	{
-		GameObject.Find("Lobby").SetActive(false);
-		Get<UI_TeamSelect>("SingleTeamSelect").gameObject.SetActive(true);
-		Get<UI_TeamSelect>("SingleTeamSelect").ButtonDelegate_Tutorial();
+		OpenFromLobby("SingleTeamSelect").ButtonDelegate_Tutorial();
 		UI_Tutorial tutorial = Get<UI_Tutorial>("Tutorial");
 		PlayerInfo guard = Manager.southTeam.guard;
 		Transform cam = Manager.gameViewCamera.transform;
