@@ -24,6 +24,8 @@ public class AdManager : MonoBehaviour {
 			
 			GoogleMobileAds.Api.AdRequest request =new GoogleMobileAds.Api.AdRequest.Builder().Build();
 			
+			interstitial.Destroy();
+			
 			interstitial =new GoogleMobileAds.Api.InterstitialAd("YOUR_INTERSTITIAL_AD_UNIT_ID");
 			
 			interstitial.LoadAd(request);

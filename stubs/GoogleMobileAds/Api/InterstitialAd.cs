@@ -1,4 +1,4 @@
-// Stand-in for AdMob (an ad service, not rebuilt): an ad is loaded by LoadAd and used up by Show;
+// Stand-in for AdMob (an ad service, not rebuilt): an ad is loaded by LoadAd and used up by Show or Destroy;
 // nothing is drawn.
 using UnityEngine;
 
@@ -31,6 +31,12 @@ namespace GoogleMobileAds.Api
 		{
 			Debug.Log(loaded ? "[admob] interstitial shown" : "[admob] no interstitial loaded");
 			loaded = false;
+		}
+
+		public void Destroy()
+		{
+			loaded = false;
+			Debug.Log("[admob] interstitial destroyed");
 		}
 	}
 }
