@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using SampleShared;
-
 /// <summary>
 /// Serves two flows. When isMyTeamSelect is true, the pick is saved as the career team. When false,
 /// it sets up a single match with difficulty and quarter count.

@@ -1,7 +1,5 @@
 using UnityEngine;
 
-using SampleShared;
-
 public class UI_Tutorial : MonoBehaviour {
 
 	public GameObject root_Lobby;
