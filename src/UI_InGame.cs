@@ -84,9 +84,8 @@ public class UI_InGame : MonoBehaviour
 		// A null team only sets up the defence pad and informs no team.
 		VirtualPad_SetDefneseUI(null);
 		
-		string gameId = null;
 		// The Android game ID is always used, on every platform.
-		gameId = androidGameId;
+		string gameId = androidGameId;
 		
 		if (string.IsNullOrEmpty(gameId))
 		{
