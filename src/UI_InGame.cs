@@ -887,7 +887,7 @@ public class UI_InGame : MonoBehaviour
 				arrowToPlayer.SetActive(true);
 		}
 
-		// The arrow turns from the camera position toward the target, as the original comment
+		// The arrow turns from the camera position toward the target, as the comment
 		// above says, not from the screen centre.
 		Vector3 normalDir = (targetPos - gameCam.transform.position);
 		// When the camera faces the other way its right axis points along negative x, so x is
